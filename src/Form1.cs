@@ -1032,7 +1032,7 @@ namespace WindowsFormsApplication1
                 config.AppSettings.Settings["DatabaseFlag"].Value = ct.DatabaseFLG;
                 config.AppSettings.Settings["CVSFlag"].Value = ct.CVSFLG;
                 config.AppSettings.Settings["SYNCFlag"].Value = ct.SYNCFLG;
-                config.AppSettings.Settings["SCHEDULEFlag"].Value = ct.SCHEDULEFLG;
+                config.AppSettings.Settings["ScheduleFlag"].Value = ct.SCHEDULEFLG;
                 config.AppSettings.Settings["SchedulePath"].Value = ct.SchedulePath = schedulePath;
                 config.AppSettings.Settings["DatabaseTableName"].Value = ct.DatabaseTableName;
                 config.AppSettings.Settings["DatabaseServerName"].Value = ct.DatabaseServerName;
