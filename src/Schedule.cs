@@ -8,7 +8,7 @@ namespace WindowsFormsApplication1
     {
         // [day of week (0 = Sunday), start and stop of up to four intervals]: "08:30", or "" for none
         public string[,] scheduleArray = new string[7, 8];
-        string schedulePath = Path.Combine(Application.StartupPath, "Schedule.txt");
+        string schedulePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Schedule.txt");
 
         public Schedule()
         {
