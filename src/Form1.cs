@@ -264,6 +264,7 @@ namespace WindowsFormsApplication1
                                 toolStripStatusLabel1.Text = "Idle ";
                                 richTextBox1.Text = "Waiting for scheduled start time ...";
                                 startFlg = false;
+                                recordFlg = (fs != null);
                                 button1.Focus();
                                 break;
                             }

@@ -247,8 +247,7 @@ namespace WindowsFormsApplication1.Tests
                     Field<Button>(box, "okButton").PerformClick();
                 });
                 Assert.Contains("WindowsFormsApplication1", about);
-                Assert.Contains("Model: 8-channel counter/event logger stand-in", about);
-                Assert.Contains("Address: 127.0.0.1:2323", about);
+                Assert.Contains("Model: 8CH\nS/N: 2323\nHW: 1\nFW: 1\nChans: 8\nFuncs: 3\nMin ms: 100\nIP: 127.0.0.1", about);
             });
         }
 
@@ -297,35 +296,44 @@ namespace WindowsFormsApplication1.Tests
             });
         }
 
+        // Today's schedule with two intervals a few seconds ahead, logged to the database and, when csv, to files;
+        // Stop Logging once both have ended. Returns the tables that the intervals made.
+        string[] LogTwoScheduledIntervals(bool csv)
+        {
+            string[] before = Stubs.SqlServer.Tables.Keys.ToArray();
+            Form1 form = Start();
+            DateTime now = DateTime.Now;
+            Ui.Click(form, "scheduleToolStripMenuItem_Click", dialog =>
+            {
+                DataGridView grid = Field<DataGridView>(dialog, "dataGridView1");
+                for (int i = 0; i < 4; i++)
+                {
+                    grid[i, (int)now.DayOfWeek].Value = now.AddSeconds(new[] { 3, 8, 11, 15 }[i]).ToString("HH:mm:ss");
+                }
+                Field<Button>(dialog, "buttonOK").PerformClick();
+            });
+            Settings(form, dialog =>
+            {
+                Check(dialog, "checkBoxSchedule", true);
+                Check(dialog, "checkBoxDatabase", true);
+                Check(dialog, "checkBoxCVS", csv);
+            });
+            form.schedulePath = folder;
+
+            Ui.Click(form, "button1_Click", csv ? new Action<Form>[] { dialog => dialog.Close() } : new Action<Form>[0]);
+            Assert.Equal("Waiting for scheduled start time ...", Text(form, "richTextBox1"));
+            Assert.True(Ui.Wait(() => DateTime.Now > now.AddSeconds(16) && form.recordFlg == false, 30));
+            Ui.Click(form, "button1_Click", Ui.Reply(messages, "Yes"));
+            Assert.Contains("Scheduled Recording!!", messages[0]);
+            return Stubs.SqlServer.Tables.Keys.Except(before).ToArray();
+        }
+
         [Fact]
         public void ScheduledLogging_OpensAFileAndATableForEachInterval()
         {
             Ui.Run(() =>
             {
-                Form1 form = Start();
-                DateTime now = DateTime.Now;
-                Ui.Click(form, "scheduleToolStripMenuItem_Click", dialog =>
-                {
-                    DataGridView grid = Field<DataGridView>(dialog, "dataGridView1");
-                    for (int i = 0; i < 4; i++)
-                    {
-                        grid[i, (int)now.DayOfWeek].Value = now.AddSeconds(new[] { 3, 7, 10, 14 }[i]).ToString("HH:mm:ss");
-                    }
-                    Field<Button>(dialog, "buttonOK").PerformClick();
-                });
-                Settings(form, dialog =>
-                {
-                    Check(dialog, "checkBoxSchedule", true);
-                    Check(dialog, "checkBoxDatabase", true);
-                });
-                form.schedulePath = folder;
-
-                Ui.Click(form, "button1_Click", dialog => dialog.Close());
-                Assert.Equal("Waiting for scheduled start time ...", Text(form, "richTextBox1"));
-                Assert.True(Ui.Wait(() => DateTime.Now > now.AddSeconds(15) && form.recordFlg == false, 30));
-                Ui.Click(form, "button1_Click", Ui.Reply(messages, "Yes"));
-                Assert.Contains("Scheduled Recording!!", messages[0]);
-
+                string[] tables = LogTwoScheduledIntervals(true);
                 string[] files = Directory.GetFiles(folder).OrderBy(f => f).ToArray();
                 Assert.Equal(2, files.Length);
                 foreach (string file in files)
@@ -334,8 +342,38 @@ namespace WindowsFormsApplication1.Tests
                     Assert.Matches(@"^\d{4}_\d\d_\d\d@\d+_\d\d_\d\d$", name);
                     Assert.StartsWith("File Name:," + name + ".csv\r", File.ReadAllText(file));
                     Assert.NotEmpty(Rows(file));
+                    Assert.Contains("dbo._" + name, tables);
                     Assert.True(Table("dbo._" + name).Count >= 2);
                 }
+            });
+        }
+
+        [Fact]
+        public void ScheduledLoggingToTheDatabaseAlone_StartsTheNextInterval()
+        {
+            Ui.Run(() =>
+            {
+                string[] tables = LogTwoScheduledIntervals(false);
+                Assert.Equal(2, tables.Length);
+                Assert.All(tables, table => Assert.True(Table(table).Count >= 2));
+                Assert.Empty(Directory.GetFiles(folder));
+            });
+        }
+
+        [Fact]
+        public void ViewHelpOpensTheHelpFileInTheViewer()
+        {
+            Ui.Run(() =>
+            {
+                string viewer = Path.Combine(folder, "viewer.sh");
+                File.WriteAllText(viewer, "#!/bin/sh\ncp \"$1\" \"$0.chm\"\n");
+                System.Diagnostics.Process.Start("chmod", "+x " + viewer).WaitForExit();
+                Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
+                Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+
+                Ui.Click(Start(), "helToolStripMenuItem_Click");
+                Assert.True(Ui.Wait(() => File.Exists(viewer + ".chm"), 10));
+                Assert.StartsWith("ITSF", File.ReadAllText(viewer + ".chm"));
             });
         }
 
@@ -360,7 +398,7 @@ namespace WindowsFormsApplication1.Tests
                 {
                     Ui.Invoke(form, "richTextBox1_KeyPress", new KeyPressEventArgs(c));
                 }
-                Assert.True(Ui.Wait(() => Received(head).Contains("Model: 8-channel"), 5));
+                Assert.True(Ui.Wait(() => Received(head).Contains("Model: 8CH"), 5));
             });
         }
     }

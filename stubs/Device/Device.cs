@@ -109,8 +109,7 @@ namespace Stubs
 
         string Info(int n)
         {
-            string[] info = new string[] { "PRIBERO logger stand-in", "Model: 8-channel counter/event logger stand-in", "Serial Number: " + port,
-                "Hardware Rev: 1", "Firmware Rev: 1", "Channels: 8", "Functions: Counter, Event, State", "Min. Period: 100 ms", "Address: 127.0.0.1:" + port };
+            string[] info = new string[] { "PRIBERO logger", "Model: 8CH", "S/N: " + port, "HW: 1", "FW: 1", "Chans: 8", "Funcs: 3", "Min ms: 100", "IP: 127.0.0.1" };
             return info[n];
         }
 
