@@ -300,6 +300,10 @@ namespace WindowsFormsApplication1.Tests
         // Stop Logging once both have ended. Returns the tables that the intervals made.
         string[] LogTwoScheduledIntervals(bool csv)
         {
+            if (DateTime.Now.TimeOfDay > new TimeSpan(23, 59, 30))
+            {
+                Thread.Sleep(35000);    // the intervals stay within today
+            }
             string[] before = Stubs.SqlServer.Tables.Keys.ToArray();
             Form1 form = Start();
             DateTime now = DateTime.Now;
