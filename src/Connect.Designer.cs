@@ -70,7 +70,6 @@ namespace WindowsFormsApplication1
                 this.checkBoxChan[i] = new System.Windows.Forms.CheckBox() { Name = "checkBoxChan" + i, Location = new System.Drawing.Point(columns[1], y), Size = new System.Drawing.Size(20, 20) };
                 this.checkBoxEdge[i] = new System.Windows.Forms.CheckBox() { Name = "checkBoxEdge" + i, Location = new System.Drawing.Point(columns[2] + 20, y), Size = new System.Drawing.Size(20, 20) };
                 this.comboBoxFunc[i] = new System.Windows.Forms.ComboBox() { Name = "comboBoxFunc" + i, DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList, Location = new System.Drawing.Point(columns[3], y), Size = new System.Drawing.Size(100, 22) };
-                this.comboBoxFunc[i].Items.AddRange(new object[] { "Counter", "Event", "State" });
                 this.textBoxLabel[i] = new System.Windows.Forms.TextBox() { Name = "textBoxLabel" + i, Location = new System.Drawing.Point(columns[4], y), Size = new System.Drawing.Size(140, 22) };
                 this.tabPageDevice.Controls.AddRange(new System.Windows.Forms.Control[] { this.checkBoxChan[i], this.checkBoxEdge[i], this.comboBoxFunc[i], this.textBoxLabel[i] });
             }

@@ -50,6 +50,10 @@ namespace WindowsFormsApplication1
             {
                 checkBoxChan[i].Checked = ((chans >> i) & 1) == 1;
                 checkBoxEdge[i].Checked = ((edges >> i) & 1) == 1;
+                if (comboBoxFunc[i].Items.Count == 0)
+                {
+                    comboBoxFunc[i].Items.AddRange(Form1.chanFunc);
+                }
                 comboBoxFunc[i].SelectedIndex = ChannelFunc[i];
                 textBoxLabel[i].Text = ChannelLabel[i];
             }
