@@ -112,6 +112,7 @@ namespace WindowsFormsApplication1
                 tc = null;
                 richTextBox1.Text = "";
                 richTextBox1.Enabled = false;
+                return error;
             }
 
             DateTime right_now = DateTime.Now;
@@ -254,7 +255,11 @@ namespace WindowsFormsApplication1
                         {
                             if ((schedIndex == iSchedule) && (IntervalStop < d.TimeOfDay) && (recordFlg == true))
                             {
-                                fsCloseFlg = true;
+                                if (fs != null)
+                                {
+                                    fs.Close();
+                                    fs = null;
+                                }
 
                                 charBuffer[0] = 26;
                                 charBuffer[1] = 0;
@@ -264,7 +269,7 @@ namespace WindowsFormsApplication1
                                 toolStripStatusLabel1.Text = "Idle ";
                                 richTextBox1.Text = "Waiting for scheduled start time ...";
                                 startFlg = false;
-                                recordFlg = (fs != null);
+                                recordFlg = false;
                                 button1.Focus();
                                 break;
                             }
@@ -478,7 +483,7 @@ namespace WindowsFormsApplication1
                     if (fsCloseFlg == true)
                     {
                         fs.Close();
-                        fsCloseFlg = true;
+                        fsCloseFlg = false;
                         fs = null;
                         recordFlg = false;
                     }
@@ -491,7 +496,7 @@ namespace WindowsFormsApplication1
                 long elapsedTicks = DateTime.Now.Ticks - startTime.Ticks;
                 isElapsed = new TimeSpan(elapsedTicks);
             }
-            string elapsedTime = String.Format("{0}:{1}:{2}", isElapsed.Hours.ToString("D3"), isElapsed.Minutes.ToString("D2"), isElapsed.Seconds.ToString("D2"));
+            string elapsedTime = String.Format("{0}:{1}:{2}", ((int)isElapsed.TotalHours).ToString("D3"), isElapsed.Minutes.ToString("D2"), isElapsed.Seconds.ToString("D2"));
             toolStripStatusEt.Text = elapsedTime;
         }
 
@@ -703,6 +708,11 @@ namespace WindowsFormsApplication1
                     {
                         fs.Close();
                         fs = null;
+                    }
+
+                    if (myConn != null)
+                    {
+                        DisconectDatabase();
                     }
 
                     richTextBox1.Text = "Logging finished.";
@@ -1124,6 +1134,11 @@ namespace WindowsFormsApplication1
         {
             int error = 0;
                         
+            if (myConn != null)
+            {
+                DisconectDatabase();
+            }
+
             myConn = new SqlConnection("user id=" + ct.DatabaseUserID +
                                        ";password=" + ct.DatabasePassword +
                                        ";server=" + ct.DatabaseServerName +

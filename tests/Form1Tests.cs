@@ -296,23 +296,22 @@ namespace WindowsFormsApplication1.Tests
             });
         }
 
-        // Today's schedule with two intervals a few seconds ahead, logged to the database and, when csv, to files;
-        // Stop Logging once both have ended. Returns the tables that the intervals made.
-        string[] LogTwoScheduledIntervals(bool csv)
+        // Today's schedule with intervals that start and stop the given seconds from now, Schedule on, logging
+        // to the database and, when csv, to files in the test's folder.
+        Form1 Scheduled(bool csv, out DateTime now, params int[] seconds)
         {
             if (DateTime.Now.TimeOfDay > new TimeSpan(23, 59, 30))
             {
                 Thread.Sleep(35000);    // the intervals stay within today
             }
-            string[] before = Stubs.SqlServer.Tables.Keys.ToArray();
             Form1 form = Start();
-            DateTime now = DateTime.Now;
+            DateTime start = now = DateTime.Now;
             Ui.Click(form, "scheduleToolStripMenuItem_Click", dialog =>
             {
                 DataGridView grid = Field<DataGridView>(dialog, "dataGridView1");
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < seconds.Length; i++)
                 {
-                    grid[i, (int)now.DayOfWeek].Value = now.AddSeconds(new[] { 3, 8, 11, 15 }[i]).ToString("HH:mm:ss");
+                    grid[i, (int)start.DayOfWeek].Value = start.AddSeconds(seconds[i]).ToString("HH:mm:ss");
                 }
                 Field<Button>(dialog, "buttonOK").PerformClick();
             });
@@ -323,6 +322,15 @@ namespace WindowsFormsApplication1.Tests
                 Check(dialog, "checkBoxCVS", csv);
             });
             form.schedulePath = folder;
+            return form;
+        }
+
+        // Two intervals a few seconds ahead; Stop Logging once both have ended. Returns the tables that the intervals made.
+        string[] LogTwoScheduledIntervals(bool csv)
+        {
+            string[] before = Stubs.SqlServer.Tables.Keys.ToArray();
+            DateTime now;
+            Form1 form = Scheduled(csv, out now, 3, 8, 11, 15);
 
             Ui.Click(form, "button1_Click", csv ? new Action<Form>[] { dialog => dialog.Close() } : new Action<Form>[0]);
             Assert.Equal("Waiting for scheduled start time ...", Text(form, "richTextBox1"));
@@ -361,6 +369,23 @@ namespace WindowsFormsApplication1.Tests
                 Assert.Equal(2, tables.Length);
                 Assert.All(tables, table => Assert.True(Table(table).Count >= 2));
                 Assert.Empty(Directory.GetFiles(folder));
+            });
+        }
+
+        [Fact]
+        public void ScheduledStartWithoutTheDeviceWarns_LogsOnceItAnswers()
+        {
+            Ui.Run(() =>
+            {
+                Form1 form = Scheduled(true, out _, 2, 60);
+                Connect settings = Field<Connect>(typeof(Form1), "ct");
+
+                Ui.Click(form, "button1_Click", dialog => { settings.Port = "1"; dialog.Close(); },
+                    box => { settings.Port = "2323"; Ui.Reply(messages, "OK")(box); });
+                Assert.Contains(": Cannot make a telnet connection", messages[0]);
+                Assert.True(Ui.Wait(() => Directory.GetFiles(folder).Any(file => Rows(file).Length > 0), 20));
+                Assert.Single(Directory.GetFiles(folder));
+                Ui.Click(form, "button1_Click", Ui.Reply(messages, "Yes"));
             });
         }
 
