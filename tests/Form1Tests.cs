@@ -377,7 +377,7 @@ namespace WindowsFormsApplication1.Tests
         {
             Ui.Run(() =>
             {
-                Form1 form = Scheduled(true, out _, 2, 60);
+                Form1 form = Scheduled(true, out _, 2, 20);
                 Connect settings = Field<Connect>(typeof(Form1), "ct");
 
                 Ui.Click(form, "button1_Click", dialog => { settings.Port = "1"; dialog.Close(); },
