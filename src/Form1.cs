@@ -522,7 +522,7 @@ namespace WindowsFormsApplication1
             }
         }
 
-        private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
+        private void helpToolStripMenuItem_Click(object sender, EventArgs e)
         {
 
         }
@@ -1005,7 +1005,7 @@ namespace WindowsFormsApplication1
             openFile();
         }
 
-        private void toolStripMenuItem3_Click(object sender, EventArgs e)
+        private void settingsToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (tc != null)
             {
@@ -1193,7 +1193,7 @@ namespace WindowsFormsApplication1
             }
         }
 
-        private void helpToolStripMenuItem_Click(object sender, EventArgs e)
+        private void setupToolStripMenuItem_Click(object sender, EventArgs e)
         {            
         }
 
@@ -1204,7 +1204,7 @@ namespace WindowsFormsApplication1
             sched.loadSchedule();
         }
 
-        private void exitToolStripMenuItem_Click_1(object sender, EventArgs e)
+        private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Close();
         }
@@ -1221,7 +1221,7 @@ namespace WindowsFormsApplication1
 
         }
 
-        private void helToolStripMenuItem_Click(object sender, EventArgs e)
+        private void viewHelpToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Help.ShowHelp(this, "pribero_di161_event_recorder.chm");
         }

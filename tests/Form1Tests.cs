@@ -58,7 +58,7 @@ namespace WindowsFormsApplication1.Tests
         // Setup > Settings: edits the dialog's controls, then OK.
         static void Settings(Form1 form, Action<Form> edit)
         {
-            Ui.Click(form, "toolStripMenuItem3_Click", dialog =>
+            Ui.Click(form, "settingsToolStripMenuItem_Click", dialog =>
             {
                 edit(dialog);
                 Field<Button>(dialog, "buttonOK").PerformClick();
@@ -126,12 +126,12 @@ namespace WindowsFormsApplication1.Tests
                 Assert.Contains("Date Time\tChan0\tChan1\tChan2\tChan3\t", labels);
                 Assert.Equal("Start Continuous Logging", Text(form, "button1"));
                 Assert.NotNull(form.Icon);
-                foreach (string item in new[] { "toolStripMenuItem3", "scheduleToolStripMenuItem", "helToolStripMenuItem", "aboutDi161ToolStripMenuItem" })
+                foreach (string item in new[] { "settingsToolStripMenuItem", "scheduleToolStripMenuItem", "viewHelpToolStripMenuItem", "aboutDi161ToolStripMenuItem" })
                 {
                     Assert.NotNull(Field<ToolStripMenuItem>(form, item).Image);
                 }
 
-                Ui.Click(form, "exitToolStripMenuItem_Click_1");
+                Ui.Click(form, "exitToolStripMenuItem_Click");
                 Assert.True(form.IsDisposed);
             });
         }
@@ -142,7 +142,7 @@ namespace WindowsFormsApplication1.Tests
             Ui.Run(() =>
             {
                 Form1 form = Start();
-                Ui.Click(form, "toolStripMenuItem3_Click", dialog =>
+                Ui.Click(form, "settingsToolStripMenuItem_Click", dialog =>
                 {
                     Field<TextBox>(dialog, "textBoxIpAddr").Text = "localhost";
                     Field<Button>(dialog, "buttonCancel").PerformClick();
@@ -225,7 +225,7 @@ namespace WindowsFormsApplication1.Tests
                 Assert.Equal(file, status.ToolTipText);
                 Assert.Contains("\t", Text(form, "richTextBox1"));
 
-                Ui.Click(form, "exitToolStripMenuItem_Click_1", Ui.Reply(messages, "OK"));
+                Ui.Click(form, "exitToolStripMenuItem_Click", Ui.Reply(messages, "OK"));
                 Assert.False(form.IsDisposed);
                 Ui.Click(form, "button1_Click", Ui.Reply(messages, "Yes"));
                 Assert.Equal(new[] { ": Stop Logging before Closing!", ": Do you want to STOP logging?" }, messages.Select(m => m.Substring(m.IndexOf(':'))));
@@ -400,7 +400,7 @@ namespace WindowsFormsApplication1.Tests
                 Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
                 Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
 
-                Ui.Click(Start(), "helToolStripMenuItem_Click");
+                Ui.Click(Start(), "viewHelpToolStripMenuItem_Click");
                 Assert.True(Ui.Wait(() => File.Exists(viewer + ".chm"), 10));
                 Assert.StartsWith("ITSF", File.ReadAllText(viewer + ".chm"));
             });
