@@ -22,7 +22,7 @@ namespace WindowsFormsApplication1
             this.textBoxPort = new System.Windows.Forms.TextBox();
             this.textBoxDevice = new System.Windows.Forms.TextBox();
             this.textBoxPeriod = new System.Windows.Forms.TextBox();
-            this.checkBoxCVS = new System.Windows.Forms.CheckBox();
+            this.checkBoxCSV = new System.Windows.Forms.CheckBox();
             this.checkBoxDatabase = new System.Windows.Forms.CheckBox();
             this.checkBoxSync = new System.Windows.Forms.CheckBox();
             this.checkBoxSchedule = new System.Windows.Forms.CheckBox();
@@ -53,7 +53,7 @@ namespace WindowsFormsApplication1
             AddField(this.tabPageDevice, "Port", this.textBoxPort, 250, 12);
             AddField(this.tabPageDevice, "Device", this.textBoxDevice, 10, 42);
             AddField(this.tabPageDevice, "Period in Sec.", this.textBoxPeriod, 250, 42);
-            AddCheckBox(this.tabPageDevice, this.checkBoxCVS, "CSV File", 10, 74);
+            AddCheckBox(this.tabPageDevice, this.checkBoxCSV, "CSV File", 10, 74);
             AddCheckBox(this.tabPageDevice, this.checkBoxDatabase, "Database", 130, 74);
             AddCheckBox(this.tabPageDevice, this.checkBoxSync, "Sync", 250, 74);
             AddCheckBox(this.tabPageDevice, this.checkBoxSchedule, "Schedule", 370, 74);
@@ -152,7 +152,7 @@ namespace WindowsFormsApplication1
         private System.Windows.Forms.TextBox textBoxPort;
         private System.Windows.Forms.TextBox textBoxDevice;
         private System.Windows.Forms.TextBox textBoxPeriod;
-        private System.Windows.Forms.CheckBox checkBoxCVS;
+        private System.Windows.Forms.CheckBox checkBoxCSV;
         private System.Windows.Forms.CheckBox checkBoxDatabase;
         private System.Windows.Forms.CheckBox checkBoxSync;
         private System.Windows.Forms.CheckBox checkBoxSchedule;

@@ -12,7 +12,7 @@ namespace WindowsFormsApplication1
         public string Edges;
         public string Period;
         public string DatabaseFLG;
-        public string CVSFLG;
+        public string CSVFLG;
         public string SYNCFLG;
         public string SCHEDULEFLG;
         public string SchedulePath;
@@ -57,7 +57,7 @@ namespace WindowsFormsApplication1
                 comboBoxFunc[i].SelectedIndex = ChannelFunc[i];
                 textBoxLabel[i].Text = ChannelLabel[i];
             }
-            checkBoxCVS.Checked = (CVSFLG == "true");
+            checkBoxCSV.Checked = (CSVFLG == "true");
             checkBoxDatabase.Checked = (DatabaseFLG == "true");
             checkBoxSync.Checked = (SYNCFLG == "true");
             checkBoxSchedule.Checked = (SCHEDULEFLG == "true");
@@ -94,7 +94,7 @@ namespace WindowsFormsApplication1
             }
             Chans = chans.ToString();
             Edges = edges.ToString();
-            CVSFLG = checkBoxCVS.Checked ? "true" : "false";
+            CSVFLG = checkBoxCSV.Checked ? "true" : "false";
             DatabaseFLG = checkBoxDatabase.Checked ? "true" : "false";
             SYNCFLG = checkBoxSync.Checked ? "true" : "false";
             SCHEDULEFLG = checkBoxSchedule.Checked ? "true" : "false";

@@ -118,7 +118,7 @@ namespace WindowsFormsApplication1
             DateTime right_now = DateTime.Now;
             appPath = schedulePath + "\\" + right_now.ToString("yyyy_MM_dd@H_mm_ss") + ".csv";
 
-            if (ct.CVSFLG == "true")
+            if (ct.CSVFLG == "true")
             {
                 FileInfo fi = new FileInfo(appPath);
                 fileName = fi.Name;
@@ -339,7 +339,7 @@ namespace WindowsFormsApplication1
                                 startFlg = true;
                                 richTextBox1.Text = "";
                             }
-                            if (ct.CVSFLG == "true")
+                            if (ct.CSVFLG == "true")
                             {
                                 sbuf = System.Text.Encoding.ASCII.GetBytes("File Name:," + fileName + "\r");
                                 fs.Write(sbuf, 0, sbuf.Length);
@@ -593,7 +593,7 @@ namespace WindowsFormsApplication1
                     Cursor = Cursors.Default;
                     toolStripStatusLabel1.Text = "Idle ";
 
-                    if ((error == 0) && (ct.CVSFLG == "true") && (scheduleFlag == true))
+                    if ((error == 0) && (ct.CSVFLG == "true") && (scheduleFlag == true))
                     {
                         FolderBrowserDialog folderBrowserDialog1 = new FolderBrowserDialog();
                         folderBrowserDialog1.SelectedPath = schedulePath;
@@ -604,7 +604,7 @@ namespace WindowsFormsApplication1
                         config.Save(System.Configuration.ConfigurationSaveMode.Full);
                     }
 
-                    if ((error == 0) && (ct.CVSFLG == "true") && (scheduleFlag == false))
+                    if ((error == 0) && (ct.CSVFLG == "true") && (scheduleFlag == false))
                     {
                         menuStrip1.Enabled = true;
                         valid = openFile();
@@ -918,7 +918,7 @@ namespace WindowsFormsApplication1
             ct.ChannelLabel[6] = config.AppSettings.Settings["Chan6Label"].Value;
             ct.ChannelLabel[7] = config.AppSettings.Settings["Chan7Label"].Value;
             ct.DatabaseFLG   = config.AppSettings.Settings["DatabaseFlag"].Value;
-            ct.CVSFLG        = config.AppSettings.Settings["CVSFlag"].Value;
+            ct.CSVFLG        = config.AppSettings.Settings["CVSFlag"].Value;
             ct.SYNCFLG       = config.AppSettings.Settings["SYNCFlag"].Value;
 
             if (ct.SYNCFLG == "true")
@@ -1041,7 +1041,7 @@ namespace WindowsFormsApplication1
                 config.AppSettings.Settings["Chan6Label"].Value = ct.ChannelLabel[6].ToString();
                 config.AppSettings.Settings["Chan7Label"].Value = ct.ChannelLabel[7].ToString();
                 config.AppSettings.Settings["DatabaseFlag"].Value = ct.DatabaseFLG;
-                config.AppSettings.Settings["CVSFlag"].Value = ct.CVSFLG;
+                config.AppSettings.Settings["CVSFlag"].Value = ct.CSVFLG;
                 config.AppSettings.Settings["SYNCFlag"].Value = ct.SYNCFLG;
                 config.AppSettings.Settings["ScheduleFlag"].Value = ct.SCHEDULEFLG;
                 config.AppSettings.Settings["SchedulePath"].Value = ct.SchedulePath = schedulePath;

@@ -260,7 +260,7 @@ namespace WindowsFormsApplication1.Tests
                 string table = "Readings_" + Guid.NewGuid().ToString("N");
                 Settings(form, dialog =>
                 {
-                    Check(dialog, "checkBoxCVS", false);
+                    Check(dialog, "checkBoxCSV", false);
                     Check(dialog, "checkBoxDatabase", true);
                     Field<TextBox>(dialog, "textBoxTable").Text = table;
                     Field<ComboBox[]>(dialog, "comboBoxFunc")[1].SelectedIndex = 1;
@@ -319,7 +319,7 @@ namespace WindowsFormsApplication1.Tests
             {
                 Check(dialog, "checkBoxSchedule", true);
                 Check(dialog, "checkBoxDatabase", true);
-                Check(dialog, "checkBoxCVS", csv);
+                Check(dialog, "checkBoxCSV", csv);
             });
             form.schedulePath = folder;
             return form;
