@@ -104,7 +104,7 @@ namespace WindowsFormsApplication1
 
             if (error == 0)
             {
-                Task<string> readNetwork = Task.Factory.StartNew<string>(() => tc.ReadWriteSocket());
+                Task.Factory.StartNew<string>(() => tc.ReadWriteSocket());
             }
             else
             {
@@ -308,7 +308,7 @@ namespace WindowsFormsApplication1
 
                 if ((charBuffer[0] != 0x0d) && (charBuffer[0] != 0x11) && (charBuffer[0] != 0x13))
                 {
-                    string toPort = "";
+                    string sqlValues = "";
                     string charBufferString = System.Text.Encoding.ASCII.GetString(charBuffer);
                     if (lineBuffer[lineBufferPtr++] == 0x0a)
                     {
@@ -437,13 +437,13 @@ namespace WindowsFormsApplication1
                                 if (i == values.Length - 1)
                                 {
                                     lineBufferString += values[i];
-                                    toPort += ("'" + values[i]);
+                                    sqlValues += ("'" + values[i]);
                                     charBufferString += values[i];
                                 }
                                 else
                                 {
                                     lineBufferString += (values[i] + ",");
-                                    toPort += ("'" + values[i] + "',");
+                                    sqlValues += ("'" + values[i] + "',");
                                     charBufferString += (values[i] + ",");
                                 }
                             }
@@ -452,7 +452,7 @@ namespace WindowsFormsApplication1
                         {
                             try
                             {
-                                cmdInsert(toPort.Remove(toPort.Length - 3));
+                                cmdInsert(sqlValues.Remove(sqlValues.Length - 3));
                             }
                             catch
                             {
@@ -489,14 +489,14 @@ namespace WindowsFormsApplication1
                     }
                 }
             }
-            TimeSpan isElapsed = new TimeSpan();
+            TimeSpan elapsed = new TimeSpan();
 
             if (recordFlg == true)
             {
                 long elapsedTicks = DateTime.Now.Ticks - startTime.Ticks;
-                isElapsed = new TimeSpan(elapsedTicks);
+                elapsed = new TimeSpan(elapsedTicks);
             }
-            string elapsedTime = String.Format("{0}:{1}:{2}", ((int)isElapsed.TotalHours).ToString("D3"), isElapsed.Minutes.ToString("D2"), isElapsed.Seconds.ToString("D2"));
+            string elapsedTime = String.Format("{0}:{1}:{2}", ((int)elapsed.TotalHours).ToString("D3"), elapsed.Minutes.ToString("D2"), elapsed.Seconds.ToString("D2"));
             toolStripStatusEt.Text = elapsedTime;
         }
 
@@ -568,7 +568,7 @@ namespace WindowsFormsApplication1
 
                     if (error == 0)
                     {
-                        Task<string> readNetwork = Task.Factory.StartNew<string>(() => tc.ReadWriteSocket());
+                        Task.Factory.StartNew<string>(() => tc.ReadWriteSocket());
 
                         charBuffer[0] = 26;
                         charBuffer[1] = 0;
@@ -1212,8 +1212,8 @@ namespace WindowsFormsApplication1
         // About - About DI-161
         private void aboutDi161ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            AboutBox1 AboutBox1 = new AboutBox1();
-            AboutBox1.ShowDialog();
+            AboutBox1 aboutBox = new AboutBox1();
+            aboutBox.ShowDialog();
         }
 
         private void richTextBox1_TextChanged(object sender, EventArgs e)
