@@ -11,7 +11,7 @@ using Xunit;
 
 namespace WindowsFormsApplication1.Tests
 {
-    // Each test runs a job from the program's start against the stand-ins in stubs/, on App.config's ports.
+    // Each test does what a user does, from the program's start, against the stand-ins in stubs/, on App.config's ports.
     public class Form1Tests : IDisposable
     {
         static readonly string configFile = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
